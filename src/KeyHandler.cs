@@ -178,7 +178,7 @@ namespace AutoText
 			if (i_CaretPosition > -1)
 			{
 				strText = strText.Replace("%|", "");
-				curSelLength = strText.Replace("\r", "").Length - i_CaretPosition;
+				curSelLength = strText.Substring(i_CaretPosition).Replace("\r", "").Length;
 			}
 			string[] strArray;
 			if (!richtext)
@@ -341,6 +341,8 @@ namespace AutoText
 			Thread.Sleep(40);
 			SendKeys.Send(45, KeyboardEventType.KeyPress);
 			SendKeys.Send(161, KeyboardEventType.KeyUp);
+			// The target reads the clipboard after the key arrives: let it do so before the next part is put there.
+			Thread.Sleep(100);
 		}
 		
 		private static void UnitTest()
