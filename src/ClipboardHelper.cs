@@ -14,7 +14,7 @@ namespace AutoText
     {
         public static string GetText()
         {
-            return RunOnStaThread(() => Clipboard.GetText());
+            return RunOnStaThread(() => Clipboard.GetText() ?? "");
         }
 
         public static ReadOnlyCollection<DataClip> GetClipboard()
