@@ -1,25 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace AutoText
 {
     /// <summary>
-    /// The clipboard for callers on any thread: each member does its work on an STA thread, as the
-    /// clipboard needs.
+    /// The clipboard for callers on any thread. Each member does its work on the thread of the main
+    /// window: Windows' clipboard needs an STA thread, and Mono's on X can miss the answer of the
+    /// clipboard's owner when another thread runs the message loop meanwhile.
     /// </summary>
     internal static class ClipboardHelper
     {
         public static string GetText()
         {
-            return RunOnStaThread(() => Clipboard.GetText() ?? "");
+            return OnMainWindowThread(() => Clipboard.GetText() ?? "");
         }
 
         public static ReadOnlyCollection<DataClip> GetClipboard()
         {
-            return RunOnStaThread(() =>
+            return OnMainWindowThread(() =>
             {
                 List<DataClip> clips = new List<DataClip>();
                 IDataObject data = Clipboard.GetDataObject();
@@ -36,11 +36,7 @@ namespace AutoText
 
         public static void EmptyClipboard()
         {
-            RunOnStaThread(() =>
-            {
-                Clipboard.Clear();
-                return true;
-            });
+            Application.OpenForms[0].Invoke((MethodInvoker)Clipboard.Clear);
         }
 
         /// <summary>
@@ -71,7 +67,7 @@ namespace AutoText
 
         public static void SetClipboard(ReadOnlyCollection<DataClip> clips)
         {
-            RunOnStaThread(() =>
+            Application.OpenForms[0].Invoke((MethodInvoker)delegate
             {
                 DataObject data = new DataObject();
                 foreach (DataClip clip in clips)
@@ -79,18 +75,12 @@ namespace AutoText
                     data.SetData(clip.Format, false, clip.Data);
                 }
                 Clipboard.SetDataObject(data, true);
-                return true;
             });
         }
 
-        private static T RunOnStaThread<T>(Func<T> work)
+        private static T OnMainWindowThread<T>(Func<T> work)
         {
-            T result = default(T);
-            Thread thread = new Thread(() => result = work());
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            return result;
+            return (T)Application.OpenForms[0].Invoke(work);
         }
     }
 }
