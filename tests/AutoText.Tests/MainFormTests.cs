@@ -16,15 +16,29 @@ namespace AutoText.Tests
             return (XmlElement)keywords[0];
         }
 
-        private static void EditFirstKeyword(MainForm form, ListView list, Action<EditKeywordForm> inDialog)
+        /// <summary>
+        /// Opens the only keyword of the file in the dialog with the Edit button, acts there and clicks
+        /// OK; gives the row's phrase before and after.
+        /// </summary>
+        private static string[] EditKeyword(string keyword, Action<EditKeywordForm> inDialog)
         {
-            list.Items[0].Selected = true;
-            TestUi.WhenDialogShows(dialog =>
+            TestUi.WriteKeywords(keyword);
+            using (MainForm form = new MainForm())
             {
-                inDialog(dialog);
-                TestUi.Find<Button>(dialog, "btnOK").PerformClick();
-            });
-            TestUi.Find<Button>(form, "btnEdit").PerformClick();
+                form.Show();
+                ListViewItem row = TestUi.Find<ListView>(form, "lvKeywords").Items[0];
+                string before = row.SubItems[1].Text;
+                row.Selected = true;
+                TestUi.WhenDialogShows(dialog =>
+                {
+                    inDialog(dialog);
+                    TestUi.Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                TestUi.Find<Button>(form, "btnEdit").PerformClick();
+                string after = row.SubItems[1].Text;
+                form.Close();
+                return new[] { before, after };
+            }
         }
 
         [Fact]
@@ -59,45 +73,30 @@ namespace AutoText.Tests
         [Fact]
         public void EditSavesTheChangedPhrase()
         {
-            TestUi.WriteKeywords("<keyword value=\"btw\" rich=\"0\">by the{#crlf#}way</keyword>");
-            using (MainForm form = new MainForm())
+            string shown = null;
+            string[] row = EditKeyword("<keyword value=\"btw\" rich=\"0\">by the{#crlf#}way</keyword>", dialog =>
             {
-                form.Show();
-                ListView list = TestUi.Find<ListView>(form, "lvKeywords");
-                Assert.Equal("by the\r\nway", list.Items[0].SubItems[1].Text);
-                string shown = null;
-                EditFirstKeyword(form, list, dialog =>
-                {
-                    TextBox phrase = TestUi.Find<TextBox>(dialog, "tbPhrase");
-                    shown = phrase.Text;
-                    phrase.Text = "by the way";
-                });
-                Assert.Equal("by the\r\nway", shown);
-                Assert.Equal("by the way", list.Items[0].SubItems[1].Text);
-                form.Close();
-            }
+                TextBox phrase = TestUi.Find<TextBox>(dialog, "tbPhrase");
+                shown = phrase.Text;
+                phrase.Text = "by the way";
+            });
+            Assert.Equal(new[] { "by the\r\nway", "by the way" }, row);
+            Assert.Equal("by the\r\nway", shown);
             Assert.Equal("by the way", SavedKeyword().InnerText);
         }
 
         [Fact]
         public void FormattedPhraseLoadsFormattedAndIsSavedAsRtf()
         {
-            TestUi.WriteKeywords("<keyword value=\"bb\" rich=\"1\">{\\rtf1\\ansi {\\b bold} word\\par}</keyword>");
-            using (MainForm form = new MainForm())
+            bool formatted = false;
+            string[] row = EditKeyword("<keyword value=\"bb\" rich=\"1\">{\\rtf1\\ansi {\\b bold} word\\par}</keyword>", dialog =>
             {
-                form.Show();
-                ListView list = TestUi.Find<ListView>(form, "lvKeywords");
-                Assert.StartsWith("bold word", list.Items[0].SubItems[1].Text);
-                bool formatted = false;
-                EditFirstKeyword(form, list, dialog =>
-                {
-                    RichTextBox phrase = TestUi.Find<RichTextBox>(dialog, "richPhrase");
-                    phrase.Select(0, 4);
-                    formatted = phrase.Visible && phrase.SelectionFont.Bold;
-                });
-                Assert.True(formatted);
-                form.Close();
-            }
+                RichTextBox phrase = TestUi.Find<RichTextBox>(dialog, "richPhrase");
+                phrase.Select(0, 4);
+                formatted = phrase.Visible && phrase.SelectionFont.Bold;
+            });
+            Assert.StartsWith("bold word", row[0]);
+            Assert.True(formatted);
             XmlElement keyword = SavedKeyword();
             Assert.Equal("1", keyword.GetAttribute("rich"));
             Assert.StartsWith("{\\rtf", keyword.InnerText);
