@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace AutoText
 {
     /// <summary>
-    /// The clipboard for callers on any thread. Each member does its work on the thread of the main
-    /// window: Windows' clipboard needs an STA thread, and Mono's on X can miss the answer of the
-    /// clipboard's owner when another thread runs the message loop meanwhile.
+    /// The clipboard for callers on any thread. Each clipboard member does its work on the thread of
+    /// the main window: Windows' clipboard needs an STA thread, and Mono's on X can miss the answer of
+    /// the clipboard's owner when another thread runs the message loop meanwhile.
     /// </summary>
     internal static class ClipboardHelper
     {
@@ -36,7 +36,19 @@ namespace AutoText
 
         public static void EmptyClipboard()
         {
-            Application.OpenForms[0].Invoke((MethodInvoker)Clipboard.Clear);
+            MainWindow.Invoke((MethodInvoker)Clipboard.Clear);
+        }
+
+        /// <summary>
+        /// The text of an RTF document without its formatting, as a RichTextBox shows it.
+        /// </summary>
+        public static string PlainTextOf(string rtf)
+        {
+            using (RichTextBox box = new RichTextBox())
+            {
+                box.Rtf = rtf;
+                return box.Text;
+            }
         }
 
         /// <summary>
@@ -48,18 +60,10 @@ namespace AutoText
             owner.Invoke((MethodInvoker)delegate
             {
                 DataObject data = new DataObject();
+                data.SetData(DataFormats.UnicodeText, richtext ? PlainTextOf(value) : value);
                 if (richtext)
                 {
-                    using (RichTextBox box = new RichTextBox())
-                    {
-                        box.Rtf = value;
-                        data.SetData(DataFormats.UnicodeText, box.Text);
-                    }
                     data.SetData(DataFormats.Rtf, value);
-                }
-                else
-                {
-                    data.SetData(DataFormats.UnicodeText, value);
                 }
                 Clipboard.SetDataObject(data, copy);
             });
@@ -67,7 +71,7 @@ namespace AutoText
 
         public static void SetClipboard(ReadOnlyCollection<DataClip> clips)
         {
-            Application.OpenForms[0].Invoke((MethodInvoker)delegate
+            MainWindow.Invoke((MethodInvoker)delegate
             {
                 DataObject data = new DataObject();
                 foreach (DataClip clip in clips)
@@ -78,9 +82,14 @@ namespace AutoText
             });
         }
 
+        private static Form MainWindow
+        {
+            get { return Application.OpenForms[0]; }
+        }
+
         private static T OnMainWindowThread<T>(Func<T> work)
         {
-            return (T)Application.OpenForms[0].Invoke(work);
+            return (T)MainWindow.Invoke(work);
         }
     }
 }

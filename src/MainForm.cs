@@ -26,15 +26,9 @@ namespace AutoText
             }
             foreach (XmlElement keyword in _xmlDoc.SelectNodes("//keyword"))
             {
-                string phrase = keyword.InnerText.Replace("{#crlf#}", "\r\n");
-                if (keyword.GetAttribute("rich") == "1")
-                {
-                    using (RichTextBox box = new RichTextBox())
-                    {
-                        box.Rtf = keyword.InnerText;
-                        phrase = box.Text;
-                    }
-                }
+                string phrase = keyword.GetAttribute("rich") == "1"
+                    ? ClipboardHelper.PlainTextOf(keyword.InnerText)
+                    : keyword.InnerText.Replace("{#crlf#}", "\r\n");
                 ListViewItem item = lvKeywords.Items.Add(keyword.GetAttribute("value"));
                 item.SubItems.Add(phrase);
                 item.Tag = keyword;
