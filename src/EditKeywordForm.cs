@@ -120,7 +120,7 @@ MessageBoxIcon.Question);
         private void SwitchRichText()
         {
             tbPhrase.Visible = rbPlainText.Checked;
-            richPhrase.Visible = !tbPhrase.Visible;
+            richPhrase.Visible = !rbPlainText.Checked;
             if (rbPlainText.Checked)
             {
                 // RichTextBox.Text separates lines with "\n" only, while the multiline TextBox
