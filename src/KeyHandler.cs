@@ -120,7 +120,7 @@ namespace AutoText
 		private void SendPhraseToScreen(int numBackSpaces, string strText, int vSeparatorKeyCode = -1, bool richtext = false)
 		{
 			int WaitCount = 0;
-			while (GetKeyState(16) >> 15 == 1)
+			while (GetKeyState((int)Keys.ShiftKey) >> 15 == 1)
 			{
 				WaitCount++;
 				if (WaitCount == 40)
@@ -131,12 +131,12 @@ namespace AutoText
 			}
 			for (int i = 0; i < numBackSpaces; i++)
 			{
-				SendKeys.Send(8, KeyboardEventType.KeyPress);
+				SendKeys.Send((int)Keys.Back, KeyboardEventType.KeyPress);
 				Thread.Sleep(5);
 			}
 			if (Settings.WaitForSeparator)
 			{
-				SendKeys.Send(8, KeyboardEventType.KeyPress);
+				SendKeys.Send((int)Keys.Back, KeyboardEventType.KeyPress);
 			}
 			strText = strText.Replace("%date%", DateTime.Now.ToString());
 			strText = strText.Replace("%year%", DateTime.Now.ToString("yyyy"));
@@ -224,7 +224,7 @@ namespace AutoText
 			{
 				for (int i = 0; i < curSelLength; i++)
 				{
-					SendKeys.Send(37, KeyboardEventType.KeyPress);
+					SendKeys.Send((int)Keys.Left, KeyboardEventType.KeyPress);
 					Thread.Sleep(5);
 				}
 			}
@@ -268,12 +268,12 @@ namespace AutoText
 		
 		private static string GetCharsFromKeys(Keys keys)
 		{
-			bool shiftPressed = GetKeyState(16) >> 15 == 1;
+			bool shiftPressed = GetKeyState((int)Keys.ShiftKey) >> 15 == 1;
 			StringBuilder buf = new StringBuilder(256);
 			byte[] keyboardState = new byte[256];
 			if (shiftPressed)
 			{
-				keyboardState[16] = 255;
+				keyboardState[(int)Keys.ShiftKey] = 255;
 			}
 			KeyHandler.ToUnicode((uint)keys, 0, keyboardState, buf, 256, 0);
 			return buf.ToString();
@@ -291,7 +291,7 @@ namespace AutoText
 		
 		private void ProcessKeyPress(int vkeyCode, int scanCode)
 		{
-			if (vkeyCode == 160 || vkeyCode == 161 || vkeyCode == 65536)
+			if (vkeyCode == (int)Keys.LShiftKey || vkeyCode == (int)Keys.RShiftKey || vkeyCode == (int)Keys.Shift)
 			{
 				return;
 			}
@@ -300,12 +300,16 @@ namespace AutoText
 				this.m_foregroundHWnd = KeyHandler.GetForegroundWindow();
 				this.tmpKeyword = "";
 			}
-			if (vkeyCode == 36 || vkeyCode == 35 || vkeyCode == 45 || vkeyCode == 46 || vkeyCode == 164 || vkeyCode == 18 || vkeyCode == 165 || vkeyCode == 262144 || vkeyCode == 131072 || vkeyCode == 17 || vkeyCode == 162 || vkeyCode == 163 || vkeyCode == 37 || vkeyCode == 39 || vkeyCode == 38 || vkeyCode == 40 || vkeyCode == 34 || vkeyCode == 33)
+			if (vkeyCode == (int)Keys.Home || vkeyCode == (int)Keys.End || vkeyCode == (int)Keys.Insert || vkeyCode == (int)Keys.Delete
+				|| vkeyCode == (int)Keys.LMenu || vkeyCode == (int)Keys.Menu || vkeyCode == (int)Keys.RMenu || vkeyCode == (int)Keys.Alt
+				|| vkeyCode == (int)Keys.Control || vkeyCode == (int)Keys.ControlKey || vkeyCode == (int)Keys.LControlKey || vkeyCode == (int)Keys.RControlKey
+				|| vkeyCode == (int)Keys.Left || vkeyCode == (int)Keys.Right || vkeyCode == (int)Keys.Up || vkeyCode == (int)Keys.Down
+				|| vkeyCode == (int)Keys.PageDown || vkeyCode == (int)Keys.PageUp)
 			{
 				this.tmpKeyword = "";
 				return;
 			}
-			if (vkeyCode == 8)
+			if (vkeyCode == (int)Keys.Back)
 			{
 				if (this.tmpKeyword.Length > 0)
 				{
@@ -317,7 +321,7 @@ namespace AutoText
 			}
 			else
 			{
-				if (vkeyCode == 13 || vkeyCode == 32 || vkeyCode == 9)
+				if (vkeyCode == (int)Keys.Enter || vkeyCode == (int)Keys.Space || vkeyCode == (int)Keys.Tab)
 				{
 					if (Settings.WaitForSeparator && this.tmpKeyword != "")
 					{
@@ -337,10 +341,10 @@ namespace AutoText
 		
 		protected void SendControlV()
 		{
-			SendKeys.Send(161, KeyboardEventType.KeyDown);
+			SendKeys.Send((int)Keys.RShiftKey, KeyboardEventType.KeyDown);
 			Thread.Sleep(40);
-			SendKeys.Send(45, KeyboardEventType.KeyPress);
-			SendKeys.Send(161, KeyboardEventType.KeyUp);
+			SendKeys.Send((int)Keys.Insert, KeyboardEventType.KeyPress);
+			SendKeys.Send((int)Keys.RShiftKey, KeyboardEventType.KeyUp);
 			// The target reads the clipboard after the key arrives: let it do so before the next part is put there.
 			Thread.Sleep(100);
 		}
