@@ -208,7 +208,7 @@ namespace AutoText
 			foreach (string str2 in strArray)
 			{
 				ClipboardHelper.SetClipboardValue(str2, true, this._ownerForm, richtext);
-				SendControlV();
+				SendShiftInsert();
 				pos += str2.Length;
 				if (strText.Length >= pos + 2)
 				{
@@ -339,7 +339,7 @@ namespace AutoText
 			}
 		}
 		
-		protected void SendControlV()
+		protected void SendShiftInsert()
 		{
 			SendKeys.Send((int)Keys.RShiftKey, KeyboardEventType.KeyDown);
 			Thread.Sleep(40);
