@@ -349,11 +349,6 @@ namespace AutoText
 			Thread.Sleep(100);
 		}
 		
-		private static void UnitTest()
-		{
-			12.ToString("000");
-		}
-		
 		private static string ToJulianString(DateTime input)
 		{
 			int year2 = input.Year;
