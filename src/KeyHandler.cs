@@ -24,7 +24,7 @@ namespace AutoText
 		
 		private int m_foregroundHWnd;
 		
-		private Regex m_objRegExp = new System.Text.RegularExpressions.Regex("\\{\\#\\d+\\#\\}");
+		private Regex m_objRegExp = new Regex("\\{\\#\\d+\\#\\}");
 		
 		private SoundPlayer _player;
 		
@@ -39,13 +39,11 @@ namespace AutoText
 		
 		public KeyHandler(XmlDocument xmlDoc, Form owner)
 		{
-			{
-				this._xmlDoc = xmlDoc;
-				this._ownerForm = owner;
-				Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("AutoText.sound.wav");
-				this._player = new SoundPlayer(stream);
-				this._player.Load();
-			}
+			this._xmlDoc = xmlDoc;
+			this._ownerForm = owner;
+			Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("AutoText.sound.wav");
+			this._player = new SoundPlayer(stream);
+			this._player.Load();
 		}
 		
 		private void SysHook_MouseEvent(int mouseEventCode, int x, int y, int wheelDelta)
@@ -75,10 +73,9 @@ namespace AutoText
 		
 		private bool ProcessKeyword(string keyword, int vSeparatorKeyCode = -1)
 		{
-			XmlNodeList nodeList = null;
 			string xPathquery = "//keyword[@value = " + ToXPathLiteral(keyword) + "]";
 			// XPath string - all keyword nodes with attribute value attach keyword
-			nodeList = this._xmlDoc.SelectNodes(xPathquery);
+			XmlNodeList nodeList = this._xmlDoc.SelectNodes(xPathquery);
 			if (nodeList.Count == 0)
 			{
 				// No keyword nodes found
@@ -170,7 +167,7 @@ namespace AutoText
             {
                 string str = match.Value.Replace("{#", "");
                 str = str.Replace("#}", "");
-                strText = strText.Replace(match.Value, new string((char)(int.Parse(str)), 1));
+                strText = strText.Replace(match.Value, new string((char)int.Parse(str), 1));
             }
             strText = strText.Replace("%clipboard", ClipboardHelper.GetText());
 			int curSelLength = 0;
@@ -351,10 +348,10 @@ namespace AutoText
 		
 		private static string ToJulianString(DateTime input)
 		{
-			int year2 = input.Year;
-			System.TimeSpan ts = (TimeSpan)(input - new DateTime(year2, 1, 1));
+			int year = input.Year;
+			TimeSpan ts = input - new DateTime(year, 1, 1);
 			int julian = (int)ts.TotalDays + 1;
-			return year2 + "." + julian.ToString("000");
+			return year + "." + julian.ToString("000");
 		}
 	}
 }
