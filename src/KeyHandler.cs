@@ -24,7 +24,7 @@ namespace AutoText
 		
 		private int m_foregroundHWnd;
 		
-		private Regex m_objRegExp = new Regex("\\{\\#\\d+\\#\\}");
+		private Regex m_charCodeRegExp = new Regex("\\{\\#\\d+\\#\\}");
 		
 		private SoundPlayer _player;
 		
@@ -163,11 +163,11 @@ namespace AutoText
 			strText = strText.Replace("%1S", DateTime.Now.ToString("ss"));
 			strText = strText.Replace("%p", DateTime.Now.ToString("tt"));
 			strText = strText.Replace("{#crlf#}", "\r\n");
-            for (Match match = this.m_objRegExp.Match(strText); match.Success; match = match.NextMatch())
+            for (Match match = this.m_charCodeRegExp.Match(strText); match.Success; match = match.NextMatch())
             {
-                string str = match.Value.Replace("{#", "");
-                str = str.Replace("#}", "");
-                strText = strText.Replace(match.Value, new string((char)int.Parse(str), 1));
+                string charCode = match.Value.Replace("{#", "");
+                charCode = charCode.Replace("#}", "");
+                strText = strText.Replace(match.Value, new string((char)int.Parse(charCode), 1));
             }
             strText = strText.Replace("%clipboard", ClipboardHelper.GetText());
 			int curSelLength = 0;
@@ -177,10 +177,10 @@ namespace AutoText
 				strText = strText.Replace("%|", "");
 				curSelLength = strText.Substring(i_CaretPosition).Replace("\r", "").Length;
 			}
-			string[] strArray;
+			string[] parts;
 			if (!richtext)
 			{
-				strArray = strText.Split(new string[]
+				parts = strText.Split(new string[]
 				{
 					"%t",
 					"%<",
@@ -191,7 +191,7 @@ namespace AutoText
 			}
 			else
 			{
-				strArray = new string[]
+				parts = new string[]
 				{
 					strText
 				};
@@ -202,11 +202,11 @@ namespace AutoText
 			Application.DoEvents();
 			// Add snippet to clipboard
 			int pos = 0;
-			foreach (string str2 in strArray)
+			foreach (string part in parts)
 			{
-				ClipboardHelper.SetClipboardValue(str2, true, this._ownerForm, richtext);
+				ClipboardHelper.SetClipboardValue(part, true, this._ownerForm, richtext);
 				SendShiftInsert();
-				pos += str2.Length;
+				pos += part.Length;
 				if (strText.Length >= pos + 2)
 				{
 					string code = strText.Substring(pos, 2);
